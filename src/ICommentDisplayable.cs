@@ -1,0 +1,7 @@
+/// <summary>
+/// Implemented by views that render a given comment.
+/// </summary>
+public interface ICommentDisplayable
+{
+    void SetComment(Comment aComment);
+}
