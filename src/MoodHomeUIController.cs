@@ -23,4 +23,12 @@ public class MoodHomeUIController : MonoBehaviour
         SceneManager.LoadScene("Home");
     }
 
+    /// <summary>
+    /// Opens the map of the chosen mood, "Map0" to "Map3".
+    /// </summary>
+    public void OnMoodButtonClick(int mood)
+    {
+        SceneManager.LoadScene("Map" + mood);
+    }
+
 }

@@ -50,13 +50,14 @@ namespace UnityEngine
 			Time.deltaTime = 1 / 60f;
 			Time.time += Time.deltaTime;
 			while (context.queue.TryDequeue(out var item)) Try(() => item.Item1(item.Item2));
-			Mouse();
+			// As in Unity, Start comes before the input events.
 			for (bool any = true; any;)
 			{
 				any = false;
 				foreach (MonoBehaviour b in Live())
 					if (!b.started) { b.started = any = true; Send(b, "Start"); }
 			}
+			Mouse();
 			Each("Update");
 			foreach (Routine r in routines.ToArray())
 				if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
