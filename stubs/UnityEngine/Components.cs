@@ -67,11 +67,10 @@ namespace UnityEngine
 
 		public ShapeModule shape = new ShapeModule();
 		public EmissionModule emission = new EmissionModule();
-		public bool isPlaying;
 
-		public void Stop() => isPlaying = false;
+		public void Stop() { }
 		public void Simulate(float t) { }
-		public void Play() => isPlaying = true;
+		public void Play() { }
 	}
 
 	public enum ForceMode2D { Force, Impulse }

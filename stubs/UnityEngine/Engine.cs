@@ -22,7 +22,6 @@ namespace UnityEngine
 		{
 			internal readonly ConcurrentQueue<(SendOrPostCallback, object)> queue = new ConcurrentQueue<(SendOrPostCallback, object)>();
 			public override void Post(SendOrPostCallback d, object state) => queue.Enqueue((d, state));
-			public override void Send(SendOrPostCallback d, object state) => queue.Enqueue((d, state));
 		}
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -109,7 +108,7 @@ namespace UnityEngine
 		static void Each(string message)
 		{
 			foreach (MonoBehaviour b in Live())
-				if (b.started && b.enabled && !b.gameObject.doomed) Send(b, message);
+				if (b.started && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.doomed) Send(b, message);
 		}
 
 		static void Try(Action action)
