@@ -25,10 +25,7 @@ public static class Scenes
 
     static T Make<T>(string name, Transform parent = null, params Type[] others) where T : Component
     {
-        Type[] types = new Type[others.Length + 1];
-        types[0] = typeof(T);
-        others.CopyTo(types, 1);
-        GameObject go = new GameObject(name, types);
+        GameObject go = new GameObject(name, [typeof(T), .. others]);
         go.transform.SetParent(parent);
         return go.GetComponent<T>();
     }
@@ -36,22 +33,20 @@ public static class Scenes
     // UI objects sit in screen pixels.
     static T Ui<T>(string name, Transform parent, float x, float y, params Type[] others) where T : Component
     {
-        T widget = Make<T>(name, parent, others);
-        if (!(widget.transform is RectTransform))
-            throw new ArgumentException(name + " needs a RectTransform");
+        T widget = Make<T>(name, parent, [typeof(RectTransform), .. others]);
         widget.transform.position = new Vector3(x, y, 0);
         return widget;
     }
 
     static Button MakeButton(string name, string label, Transform parent, float x, float y, UnityAction onClick)
     {
-        Button button = Ui<Button>(name, parent, x, y, typeof(RectTransform), typeof(RawImage));
-        Ui<Text>("Text", button.transform, x, y, typeof(RectTransform)).text = label;
+        Button button = Ui<Button>(name, parent, x, y, typeof(RawImage));
+        Ui<Text>("Text", button.transform, x, y).text = label;
         button.onClick.AddListener(onClick);
         return button;
     }
 
-    static Transform MakeCanvas(string name) => Make<Canvas>(name, null, typeof(RectTransform)).transform;
+    static Transform MakeCanvas(string name) => Make<Canvas>(name, null).transform;
 
     static Camera MakeCamera(float size)
     {
@@ -86,15 +81,15 @@ public static class Scenes
         prefab.GetComponent<Button>().onClick.AddListener(prefab.GetComponent<MusicListButtonScript>().OnButtonClick);
         Make<Text>("Text", prefab.transform, typeof(RectTransform));
 
-        MusicListScript list = Ui<MusicListScript>("MusicList", canvas, 0, 500, typeof(RectTransform));
+        MusicListScript list = Ui<MusicListScript>("MusicList", canvas, 0, 500);
         list.musicPrefab = prefab;
         Button start = MakeButton("Start", "Start", canvas, 640, 200, ui.OnLoginClicked);
         start.interactable = false;
         list.startButton = start.gameObject;
 
-        ui.serverInputField = Ui<TMP_InputField>("Server", canvas, 640, 350, typeof(RectTransform)).gameObject;
-        ui.offlineToggle = Ui<Toggle>("Offline", canvas, 540, 300, typeof(RectTransform)).gameObject;
-        ui.randomToggle = Ui<Toggle>("Random", canvas, 740, 300, typeof(RectTransform)).gameObject;
+        ui.serverInputField = Ui<TMP_InputField>("Server", canvas, 640, 350).gameObject;
+        ui.offlineToggle = Ui<Toggle>("Offline", canvas, 540, 300).gameObject;
+        ui.randomToggle = Ui<Toggle>("Random", canvas, 740, 300).gameObject;
     }
 
     static void MoodHome()
@@ -103,7 +98,7 @@ public static class Scenes
         Make<WebsocketClientController>("Client", null, typeof(WebSocketClientDestruction));
         Make<CommentStorageController>("Comments", null, typeof(OfflineClientController), typeof(MusicMapSingleton));
         Transform canvas = MakeCanvas("Canvas");
-        Ui<Text>("SongTitle", canvas, 640, 680, typeof(RectTransform), typeof(SongTitleScript));
+        Ui<Text>("SongTitle", canvas, 640, 680, typeof(SongTitleScript));
 
         MoodHomeUIController ui = Make<MoodHomeUIController>("UI");
         MakeButton("Music", "Music", canvas, 80, 680, ui.OnMusicButtonClick);
@@ -157,10 +152,10 @@ public static class Scenes
         AddCommentCanvasController add = Make<AddCommentCanvasController>("AddCommentCanvas", null, typeof(RectTransform), typeof(Canvas));
         add.canvas = add.gameObject;
         add.sceneController = scene.gameObject;
-        add.authorInputField = Ui<InputField>("Author", add.transform, 640, 450, typeof(RectTransform));
-        add.commentInputField = Ui<InputField>("Comment", add.transform, 640, 360, typeof(RectTransform), typeof(CommentInputController));
+        add.authorInputField = Ui<InputField>("Author", add.transform, 640, 450);
+        add.commentInputField = Ui<InputField>("Comment", add.transform, 640, 360, typeof(CommentInputController));
         add.commentInputField.characterLimit = 140;
-        add.commentInputField.GetComponent<CommentInputController>().limitLabel = Ui<Text>("Counter", add.transform, 900, 330, typeof(RectTransform));
+        add.commentInputField.GetComponent<CommentInputController>().limitLabel = Ui<Text>("Counter", add.transform, 900, 330);
         MakeButton("Add", "Add", add.transform, 740, 260, add.OnAddComment);
         MakeButton("Cancel", "Cancel", add.transform, 540, 260, add.OnCancelComment);
         scene.addCommentController = add;
@@ -172,10 +167,10 @@ public static class Scenes
         scene.commentInfoController = info;
 
         MapSceneUIController ui = Make<MapSceneUIController>("MainCanvas", null, typeof(RectTransform), typeof(Canvas));
-        ui.topGradient = Ui<RawImage>("TopGradient", ui.transform, 640, 720, typeof(RectTransform)).gameObject;
-        ui.bottomGradient = Ui<RawImage>("BottomGradient", ui.transform, 640, 0, typeof(RectTransform)).gameObject;
-        ui.positionSlider = Ui<Slider>("Position", ui.transform, 640, 20, typeof(RectTransform));
-        ui.musicInfoText = Ui<Text>("SongText", ui.transform, 640, 700, typeof(RectTransform));
+        ui.topGradient = Ui<RawImage>("TopGradient", ui.transform, 640, 720).gameObject;
+        ui.bottomGradient = Ui<RawImage>("BottomGradient", ui.transform, 640, 0).gameObject;
+        ui.positionSlider = Ui<Slider>("Position", ui.transform, 640, 20);
+        ui.musicInfoText = Ui<Text>("SongText", ui.transform, 640, 700);
         MakeButton("Music", "Music", ui.transform, 60, 700, scene.DidClickMusicButton);
         MakeButton("Home", "Home", ui.transform, 1220, 700, scene.DidClickHomeButton);
         scene.mainCanvas = ui.GetComponent<Canvas>();
