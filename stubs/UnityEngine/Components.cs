@@ -75,15 +75,16 @@ namespace UnityEngine
 
 	public enum ForceMode2D { Force, Impulse }
 
+	// A body of mass 1.
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1, drag;
+		public float drag;
 		internal Vector2 force;
 
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
-			if (mode == ForceMode2D.Impulse) velocity += force * (1 / mass);
+			if (mode == ForceMode2D.Impulse) velocity += force;
 			else this.force += force;
 		}
 	}

@@ -270,7 +270,7 @@ namespace UnityEngine
 			float dt = Time.deltaTime;
 			foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>())
 			{
-				rb.velocity = (rb.velocity + rb.force * (dt / rb.mass)) * (1 / (1 + dt * rb.drag));
+				rb.velocity = (rb.velocity + rb.force * dt) * (1 / (1 + dt * rb.drag));
 				rb.force = Vector2.zero;
 				Vector2 position = (Vector2)rb.transform.position + rb.velocity * dt;
 				DistanceJoint2D joint = rb.GetComponent<DistanceJoint2D>();

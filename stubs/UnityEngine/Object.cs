@@ -124,7 +124,7 @@ namespace UnityEngine
 			set => localPosition = parentT is null ? value : value - parentT.position;
 		}
 
-		public Transform parent { get => parentT; set => SetParent(value); }
+		public Transform parent => parentT;
 
 		public void SetParent(Transform parent)
 		{
