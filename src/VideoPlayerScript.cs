@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -6,13 +7,13 @@ public class VideoPlayerScript : MonoBehaviour
     public MovieTexture video;
 
     // Start is called before the first frame update
-    void Start()
+    IEnumerator Start()
     {
         // TEMP HACK, WITH IF CONDITIONS WYSIWYG DOES NOT WORK
         Invoke("VideoDidEnd", 14f);
         while (!video.isReadyToPlay)
         {
-
+            yield return null;
         }
     }
 

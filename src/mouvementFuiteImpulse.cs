@@ -23,6 +23,7 @@ public class mouvementFuiteImpulse : MonoBehaviour
             Vector3 mousePositionInScreen = Input.mousePosition;
             Vector3 mousePositionInWorld = Camera.main.ScreenToWorldPoint(mousePositionInScreen);
             Vector3 pos = transform.position;
+            mousePositionInWorld.z = pos.z;
             Vector3 dir = (mousePositionInWorld-pos).normalized;
             float distance = (mousePositionInWorld - pos).magnitude;
             Debug.Log(distance);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -22,7 +23,8 @@ public class JobTests
         ResonanceConfiguration.isOffline = ResonanceConfiguration.randomComments = false;
         Scenes.Register();
         SceneManager.LoadScene("Intro");
-        Engine.Step();
+        // The intro's first frame comes back while its movie is still loading.
+        Assert.True(Task.Run(Engine.Step).Wait(5000));
     }
 
     public static void Run(params string[] commands)

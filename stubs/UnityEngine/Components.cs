@@ -26,10 +26,11 @@ namespace UnityEngine
 
 	public class Texture2D : Texture { }
 
-	// Blank placeholder for the intro video: ready at once, plays nothing.
+	// Blank placeholder for the intro video: still loading on its first frames, ready a tenth of a second after it is made, plays nothing.
 	public class MovieTexture : Texture
 	{
-		public bool isReadyToPlay => true;
+		readonly float made = Time.time;
+		public bool isReadyToPlay => Time.time >= made + 0.1f;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 	}

@@ -127,7 +127,8 @@ namespace UnityEngine
 					m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				methods[(c.GetType(), message)] = m;
 			}
-			if (m != null) Try(() => m.Invoke(c, null));
+			// A message that returns IEnumerator, such as Start, runs as a coroutine.
+			if (m != null) Try(() => { if (m.Invoke(c, null) is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine); });
 		}
 
 		static void SendAll(GameObject g, string message)
