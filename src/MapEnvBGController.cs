@@ -34,7 +34,7 @@ public class MapEnvBGController : MonoBehaviour
 		zoomLevel = zoom;
 		// Cross-fade: alpha of zoom-in equals the zoom level and zoom-out gets the rest, so the
 		// two add up to 1. Levels outside 0..1 pass through unclamped.
-		zoomInRenderer.color = zoomInRenderer.color.ColorWithAlpha((float)(zoomLevel/1.0));
-		zoomOutRenderer.color = zoomOutRenderer.color.ColorWithAlpha((float)(1f-zoomLevel));
+		zoomInRenderer.color = zoomInRenderer.color.ColorWithAlpha(zoomLevel);
+		zoomOutRenderer.color = zoomOutRenderer.color.ColorWithAlpha(1f-zoomLevel);
 	}
 }
