@@ -86,14 +86,14 @@ public class WebsocketClientController : MonoBehaviour
         ws.OnMessage -= OnWSMessageReceived;
     }
 
-    void OnWSOpen(WebSocket b)
+    void OnWSOpen(WebSocket webSocket)
     {
         Debug.Log("WEBSOCKET OPEN");
         // Every (re)open requests the full list for the track currently playing.
         GetAllComments();
     }
 
-    void OnWSMessageReceived(WebSocket b, string message)
+    void OnWSMessageReceived(WebSocket webSocket, string message)
     {
         JSONObject json = new JSONObject(message);
         JSONObject type = json["TYPE"];
